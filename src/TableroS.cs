@@ -38,6 +38,8 @@ public class TableroS : MonoBehaviour {
     void Start () {
         // Reset here because statics outlive a scene reload.
         seEstaMoviendo = false;
+        contadorAciertos = 0;
+        instancia = this;
         // Replaces the prefab reference with the spawned instance, so later moves act on the copy.
         player = crearPlayer(4.09f, 4.76f);
         var psA = humo.GetComponent<ParticleSystem>();
@@ -56,8 +58,6 @@ public class TableroS : MonoBehaviour {
     public static void actualizarEstadoTerminacion(int otroAcierto)
     {
         contadorAciertos += otroAcierto;
-        // The counter is static and nothing shown resets it, so after a reload it starts at its
-        // old value.
         if (contadorAciertos >= 15)
         {
             getInstancia().completado();

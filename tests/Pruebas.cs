@@ -100,4 +100,21 @@ public class Pruebas
 		Motor.Fotograma("escape");
 		Assert.True(Motor.salir);
 	}
+
+	[Fact]
+	public void ElTableroSeCompletaConQuinceAciertosYRecargaDeCero()
+	{
+		Program.Montar("escena1");
+		Motor.Fotograma();
+		TableroS.actualizarEstadoTerminacion(14);
+		Assert.Null(Motor.escenaPedida);
+		TableroS.actualizarEstadoTerminacion(1);
+		Assert.True(Objeto("humo").GetComponent<ParticleSystem>().isPlaying);
+		Assert.Equal("(1.50, 0.31, 3.39)", Objeto("totem").transform.position.ToString());
+		Assert.Equal("escena1", Motor.escenaPedida);
+		Program.Montar("escena1");
+		Motor.Fotograma();
+		TableroS.actualizarEstadoTerminacion(1);
+		Assert.Null(Motor.escenaPedida);
+	}
 }
