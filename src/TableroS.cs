@@ -10,7 +10,7 @@ public class TableroS : MonoBehaviour {
 	public GameObject player;
 	public GameObject pieza;
 
-	private int[] matrizPosiciones;
+	private int[] matrizPosiciones = new int[15];
 	private GameObject matrizTroncos;
 	private int contadorPosiciones;
     private Vector3 posicionInicialJugador;
@@ -42,6 +42,11 @@ public class TableroS : MonoBehaviour {
         instancia = this;
         // Replaces the prefab reference with the spawned instance, so later moves act on the copy.
         player = crearPlayer(4.09f, 4.76f);
+        for (int k = 0; k < 15; k++)
+        {
+            int celda = randomizarPosiciones();
+            crearTocon(celda % 4, celda / 4);
+        }
         var psA = humo.GetComponent<ParticleSystem>();
         psA.Stop();
     }
@@ -176,8 +181,8 @@ public class TableroS : MonoBehaviour {
 		// Next(0, 15) yields 0..14, so index 15 is never chosen.
 		i = random.Next(0, 15);
 
-		for (int j = 0; j < matrizPosiciones.Length; j++) {
-			if(i==j){
+		for (int j = 0; j < contadorPosiciones; j++) {
+			if(i==matrizPosiciones[j]){
 				return randomizarPosiciones();
 			}
 		}

@@ -117,4 +117,14 @@ public class Pruebas
 		TableroS.actualizarEstadoTerminacion(1);
 		Assert.Null(Motor.escenaPedida);
 	}
+
+	[Fact]
+	public void ElTableroPoneQuinceToconesEnCeldasLibres()
+	{
+		Program.Montar("escena1");
+		Motor.Fotograma();
+		var celdas = Motor.objetos.Where(o => o.name == "tocon").Select(o => o.transform.position.ToString());
+		var libres = Enumerable.Range(0, 15).Select(c => new Vector3(c % 4 * 1.5f, -1, c / 4 * 1.5f).ToString());
+		Assert.Equal(libres.OrderBy(c => c), celdas.OrderBy(c => c));
+	}
 }
