@@ -70,13 +70,13 @@ public class TableroS : MonoBehaviour {
     }
 
     /// <summary>
-    /// Lazily creates the shared instance on first use.
+    /// Lazily finds the board in the scene on first use.
     /// </summary>
     public static TableroS getInstancia()
     {
         if (instancia == null)
         {
-            instancia = new TableroS();
+            instancia = FindObjectOfType<TableroS>();
             return instancia;
         }
         else

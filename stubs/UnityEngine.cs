@@ -40,6 +40,11 @@ namespace UnityEngine
 			Motor.objetos.Add(copia);
 			return copia;
 		}
+
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			return Motor.objetos.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+		}
 	}
 
 	public class GameObject : Object

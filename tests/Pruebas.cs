@@ -104,6 +104,10 @@ public class Pruebas
 	[Fact]
 	public void ElTableroSeCompletaConQuinceAciertosYRecargaDeCero()
 	{
+		typeof(TableroS).GetField("instancia", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Program.Montar("escena1");
+		TableroS.actualizarEstadoTerminacion(15);
+		Assert.Equal("(1.50, 0.31, 3.39)", Objeto("totem").transform.position.ToString());
 		Program.Montar("escena1");
 		Motor.Fotograma();
 		TableroS.actualizarEstadoTerminacion(14);
