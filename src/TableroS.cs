@@ -147,7 +147,7 @@ public class TableroS : MonoBehaviour {
 		Vector3 myVector = new Vector3(posX, -1f, posY);
 		Quaternion myQuaternion = this.gameObject.transform.rotation;
 
-        return (GameObject) Instantiate(player, myVector, myQuaternion);
+        return Instantiate(player, myVector, myQuaternion);
     }
 
     private GameObject crearTocon(int posX, int posY)
@@ -156,7 +156,7 @@ public class TableroS : MonoBehaviour {
 		Vector3 myVector = new Vector3((float)(posX*1.5), -1f, (float)(posY*1.5));
 		Quaternion myQuaternion = this.gameObject.transform.rotation;
 		
-		return (GameObject) Instantiate(tocon, myVector, myQuaternion);
+		return Instantiate(tocon, myVector, myQuaternion);
 	}
 
     public static bool cogerDireccionH()

@@ -30,15 +30,15 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var modelo = (GameObject)original;
+			var modelo = (GameObject)(Object)original;
 			var copia = new GameObject(modelo.name) { tag = modelo.tag, activeSelf = modelo.activeSelf };
 			copia.transform.position = position;
 			copia.transform.rotation = rotation;
 			copia.componentes.AddRange(modelo.componentes.Select(c => c.Copiar(copia)));
 			Motor.objetos.Add(copia);
-			return copia;
+			return (T)(Object)copia;
 		}
 
 		public static T FindObjectOfType<T>() where T : Component
